@@ -82,7 +82,8 @@ namespace CreateSpreadPageCS.Tests
         }
 
         /// <summary>
-        /// Shows a form, then a message through it, which a timer closes by clicking its button.
+        /// Shows a message through a form (not shown itself, so a minimized state stays under Xvfb),
+        /// which a timer closes by clicking its button.
         /// </summary>
         private static DialogResult ShowAndClick(FormWindowState state, out string caption)
         {
