@@ -76,14 +76,15 @@ namespace CreateSpreadPageCS
                     {
                         //XMLファイルから読み込み、逆シリアル化する
                         System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(MainFormSetting));
-                        System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(stFilePath);
-                        // With DTDs prohibited, a file containing one throws and is handled like
-                        // any other read failure.
-                        reader.DtdProcessing = DtdProcessing.Prohibit;
-                        // A null resolver keeps the reader from fetching any external resource.
-                        reader.XmlResolver = null;
-                        stg = (MainFormSetting)serializer.Deserialize(reader);
-                        reader.Close();
+                        using (System.Xml.XmlTextReader reader = new System.Xml.XmlTextReader(stFilePath))
+                        {
+                            // With DTDs prohibited, a file containing one throws and is handled like
+                            // any other read failure.
+                            reader.DtdProcessing = DtdProcessing.Prohibit;
+                            // A null resolver keeps the reader from fetching any external resource.
+                            reader.XmlResolver = null;
+                            stg = (MainFormSetting)serializer.Deserialize(reader);
+                        }
                     }
                 }
 
@@ -117,9 +118,10 @@ namespace CreateSpreadPageCS
                 //シリアル化して書き込み
                 XmlSerializer serializer = new XmlSerializer(typeof(MainFormSetting));
                 // Creates the file or overwrites an existing one.
-                XmlTextWriter writer = new XmlTextWriter(stFilePath, System.Text.Encoding.GetEncoding("UTF-8"));
-                serializer.Serialize(writer, this);
-                writer.Close();
+                using (XmlTextWriter writer = new XmlTextWriter(stFilePath, System.Text.Encoding.GetEncoding("UTF-8")))
+                {
+                    serializer.Serialize(writer, this);
+                }
             }
             catch (System.Exception)
             {

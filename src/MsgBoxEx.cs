@@ -86,10 +86,14 @@ namespace CreateSpreadPageCS
 			IntPtr threadId = GetCurrentThreadId();
 
 			//フックプロシージャを設置
-			hHook = SetWindowsHookEx(WH_CBT, HookProc, hInstance, threadId);
+			HOOKPROC hookProc = HookProc;
+			hHook = SetWindowsHookEx(WH_CBT, hookProc, hInstance, threadId);
 
 			//表示
-            return MessageBox.Show(ownerWindow, msg, caption, button, icon);
+			DialogResult result = MessageBox.Show(ownerWindow, msg, caption, button, icon);
+			// Native code holds only a pointer to the delegate, so it is kept alive until the box closes.
+			GC.KeepAlive(hookProc);
+			return result;
 		}
 
 		//--- フックプロシージャの定義 ----------------------
