@@ -10,7 +10,7 @@ namespace CreateSpreadPageCS
     public class MainFormSetting
     {
         /// <summary>
-        /// Joined to the settings folder in GeFiletPath; renaming it means files saved earlier are
+        /// Joined to the settings folder in GetFilePath; renaming it means files saved earlier are
         /// no longer found.
         /// </summary>
         public const string FileName = "MainFormSetting.xml";
@@ -36,7 +36,7 @@ namespace CreateSpreadPageCS
         /// Returns the full path, or "" when the folder is empty or building the path throws;
         /// callers treat "" as "no file".
         /// </summary>
-        private static string GeFiletPath()
+        private static string GetFilePath()
         {
             string stFilePath = "";
 
@@ -68,7 +68,7 @@ namespace CreateSpreadPageCS
 
             try
             {
-                string stFilePath = GeFiletPath();
+                string stFilePath = GetFilePath();
                 if (stFilePath != "")
                 {
                     //ファイルが存在するとき
@@ -109,7 +109,7 @@ namespace CreateSpreadPageCS
             // Every failure is swallowed, so a failed save is silent.
             try
             {
-                string stFilePath = GeFiletPath();
+                string stFilePath = GetFilePath();
                 if( stFilePath == "" )
                 {
                     return;
